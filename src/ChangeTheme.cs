@@ -1,0 +1,14 @@
+namespace WpfApp1
+{
+    /// <summary>
+    /// Empty class; the constructor does nothing.
+    /// </summary>
+    public class ChangeTheme
+    {
+        public ChangeTheme()
+        {
+
+        }
+    }
+
+}

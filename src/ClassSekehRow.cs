@@ -1,0 +1,9 @@
+namespace WpfApp1
+{
+    /// <summary>
+    /// Has no members of its own; all behaviour comes from ucBaseRow.
+    /// </summary>
+    public class ClassSekehRow : ucBaseRow
+    {
+    }
+}
