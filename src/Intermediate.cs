@@ -17,7 +17,7 @@ namespace WpfApp1
 {
     public class Intermediate
     {
-        public const String DBNAME = "elroro_version2.db";
+        public const String DBNAME = DbManager.DBNAME;
 
         public delegate void OnSaveArchiveDelegate(List<ArchiveObject> lst);
         public OnSaveArchiveDelegate OnSaveArchive;
@@ -425,7 +425,7 @@ namespace WpfApp1
                 {
                     if (uot == ClientSocket.UpdateObjectType.uotDateTime)
                     {
-                        int pos = PriceObject.ElroroDateTime.Length;
+                        int pos = PriceObject.ZarbahaDateTime.Length;
                         String str2 = str.Substring(pos);
 
                         String date = str2.Substring(0, 4) + "/";
@@ -445,7 +445,7 @@ namespace WpfApp1
                     {
                         if (uot == ClientSocket.UpdateObjectType.uotText1)
                         {
-                            int pos = PriceObject.ElroroText1.Length;
+                            int pos = PriceObject.ZarbahaText1.Length;
                             String str2 = str.Substring(pos);
 
                             mainWnd.ucMessages.SetText(str2, mainWnd);
@@ -455,7 +455,7 @@ namespace WpfApp1
                         {
                             if (uot == ClientSocket.UpdateObjectType.uotText2)
                             {
-                                int pos = PriceObject.ElroroText2.Length;
+                                int pos = PriceObject.ZarbahaText2.Length;
                                 str = str.Substring(pos);
 
                                 String expDate = "#EXPDATE:";
@@ -590,7 +590,7 @@ namespace WpfApp1
 
                 ErrorHandling.WriteError2File("path new version : " + localPath);
 
-                String path = str.Replace(PriceObject.ElroroUpgrade, "");
+                String path = str.Replace(PriceObject.ZarbahaUpgrade, "");
 
                 Download down = new Download();
                 down.DownloadFile(path, localPath);
@@ -640,7 +640,7 @@ namespace WpfApp1
         {
             try
             {
-                String strStp = str.Replace(PriceObject.ElroroSetting, "");
+                String strStp = str.Replace(PriceObject.ZarbahaSetting, "");
                 
                 String[] allSet = strStp.Split('#');
 
@@ -660,7 +660,7 @@ namespace WpfApp1
         {
             try
             {
-                str = str.Replace("#ElroRo#RowsCONTENT#", "");
+                str = str.Replace(PriceObject.ZarbahaRowsContents + "#", "");
 
                 var valuesAll = str.Split('#');
 
@@ -696,7 +696,7 @@ namespace WpfApp1
         {
             try
             {
-                var allStr = str.Replace(PriceObject.ElroroText3, "").Split('#');
+                var allStr = str.Replace(PriceObject.ZarbahaText3, "").Split('#');
 
                 if (allStr.Length > 2)
                 {
@@ -750,7 +750,7 @@ namespace WpfApp1
         {
             try
             {
-                var allStr = str.Replace(PriceObject.ElroroText3Delete, "").Split('#');
+                var allStr = str.Replace(PriceObject.ZarbahaText3Delete, "").Split('#');
 
                 if(allStr.Length == 1)
                 {
@@ -772,7 +772,7 @@ namespace WpfApp1
         {
             try
             {
-                var allStr = str.Replace(PriceObject.ElroroSlideshow, "").Split('#');
+                var allStr = str.Replace(PriceObject.ZarbahaSlideshow, "").Split('#');
 
                 if (allStr.Length > 2)
                 {
@@ -828,7 +828,7 @@ namespace WpfApp1
         {
             try
             {
-                var allStr = str.Replace(PriceObject.ElroroSlideshowDelete, "").Split('#');
+                var allStr = str.Replace(PriceObject.ZarbahaSlideshowDelete, "").Split('#');
 
                 if (allStr.Length == 1)
                 {

@@ -48,6 +48,7 @@ namespace WpfApp1
         public static string ZartabloSETTINGTACK = "#ZarTablo#SETTINGTACK";
         public static string ZartabloMSGUPGRADEACK = "#ZarTablo#MSGUPGRADEACK";
         
+        public static string ZartabloARCHIVE = "#ZarTablo#ARCHIVE";
         public static string ZartabloARCHIVEACK = "#ZarTablo#ARCHIVEACK";
         public static string ZartabloINVALIDACK = "#ZarTablo#INVALIDACK";
         public static string ZartabloNEWSACK = "#ZarTablo#NEWSACK";

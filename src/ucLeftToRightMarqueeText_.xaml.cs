@@ -2,6 +2,7 @@ namespace WpfApp1
 {
     using System;
 
+    using System.Windows;
     using System.Windows.Controls;
 
     using WpfApp1.ui;

@@ -26,7 +26,7 @@ namespace WpfApp1.ui
             catch (System.Exception ex)
             {
                 // Log entry: failing type, "##", message, then this window's class name.
-                WpfApp1.ErrorHandling.WriteError2File((ex.TargetSite.ReflectedType.FullName + "##" + ex.Message.ToString() + " Class :" + this.GetType().Name));
+                WpfApp1.ui.ErrorHandling.WriteError2File((ex.TargetSite.ReflectedType.FullName + "##" + ex.Message.ToString() + " Class :" + this.GetType().Name));
             }
         }
     }

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
-using WpfApp1.Properties;
 using MessageBox = System.Windows.MessageBox;
 
 

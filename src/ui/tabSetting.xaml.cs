@@ -1,5 +1,4 @@
 using Microsoft.Win32;
-using monitor_saham.db;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -9,7 +8,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using WpfApp1.db;
 
 namespace WpfApp1.ui
 {

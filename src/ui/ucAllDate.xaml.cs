@@ -4,9 +4,8 @@ using System.Windows;
 using System.Media;
 using System.Windows.Threading;
 using System.Globalization;
-using WpfApp1.DbManager;
+using static WpfApp1.DbManager;
 using WpfApp1;
-using WpfApp1.Class;
 using System.Management;
 using System.Collections.Generic;
 

@@ -6,9 +6,8 @@ using System.Windows.Media.Animation;
 using System.IO.Ports;
 using System.Windows.Threading;
 using System.Windows.Controls.Primitives;
-using WpfApp1.Class;
 using System.Data.SQLite;
-using WpfApp1.DbManager;
+using static WpfApp1.DbManager;
 using System.Net.Sockets;
 using System.Media;
 
