@@ -238,6 +238,7 @@ namespace WpfApp1
 
                 //check subtitle
                 checkSubtitleEvery6Hour();
+                checkSlideshowEvery6Hour();
 
                 TimerSubtitle = new System.Windows.Forms.Timer();
                 Int32 ms = 1000 * 60;//per minute

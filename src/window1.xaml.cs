@@ -129,6 +129,7 @@ namespace WpfApp1
                     gridPhoneElroro.Children.Add(fadeTxt);
                     gridAllDate.Children.Add(dateObj);
                     setAdsToSlideshow();
+                    showNews();
                     marqueeDisplay.setText(Current, "کامپیوتر شما به نمایشگر دوم متصل نیست.برای استفاده بهینه از این برنامه،کامپیوتر خود را به نمایشگر دوم متصل نموده و برنامه را مجددا اجرا نمایید");
 
                     gridInfoSotre.Children.Add(infoStore);
@@ -785,7 +786,9 @@ namespace WpfApp1
                     date = year + "/" + month + "/" + day;
                 }
 
-                // News whose expdate is today or later is kept.
+                // News whose expdate is today or later is kept. The panel is emptied first, so a
+                // deleted news goes and none is shown twice.
+                panelNews.Children.Clear();
                 DataTable dtNews = DbManager.newsTbl.getSomeRecords("expdate >'" + date + "' or expdate ='" + date + "'", null);
                 if (dtNews.Rows.Count >= 1)
                 {
@@ -879,8 +882,8 @@ namespace WpfApp1
             }
         }
         /// <summary>
-        /// Builds one clickable news block with hover and click handlers. tblockNews keeps only the
-        /// most recent block.
+        /// Builds one clickable news block with hover and click handlers and adds it to panelNews.
+        /// tblockNews keeps only the most recent block.
         /// </summary>
         private void createTextblockNews(DataTable dtNews, int i)
         {
@@ -907,6 +910,7 @@ namespace WpfApp1
 
                 tblockNews.Text = dtNews.Rows[i].Field<string>("titleNews");
                 DockPanel.SetDock(tblockNews, Dock.Top);
+                panelNews.Children.Add(tblockNews);
             }
             catch (Exception ex)
             {
