@@ -521,8 +521,7 @@ namespace WpfApp1
             try
             {
                 date = date.Replace("\t", "");
-
-
+                dateObj.tblockToday.Text = date + "  " + time;
             }
             catch (Exception ex)
             {
@@ -531,7 +530,14 @@ namespace WpfApp1
         }
         public void showError(String err)
         {
-
+            try
+            {
+                showConnection(err);
+            }
+            catch (Exception ex)
+            {
+                ErrorHandling.WriteError2File(ex.TargetSite.ReflectedType.FullName + "## 23 " + ex.Message.ToString() + " Class :" + GetType().Name);
+            }
         }
         public void showConnection(String s)
         {

@@ -1,7 +1,8 @@
 // Stand-in for System.Configuration.Install, the .NET Framework's installer base classes, which
-// .NET 10 lacks and no package serves. On Windows the Windows Installer loads RemoveFiles as an
-// uninstall custom action through these types; this plain stand-in holds only what RemoveFiles
-// and that host use: the Context with its Parameters, and Uninstall, which runs OnAfterUninstall.
+// .NET 10 lacks and no package serves. RemoveFiles, the uninstall custom action, derives from
+// them; the Windows Installer can't load a .NET 10 assembly, and stubs/UninstallHost plays its
+// part. This plain stand-in holds only what RemoveFiles and that host use: the Context with its
+// Parameters, and Uninstall, which runs OnAfterUninstall.
 using System.Collections;
 using System.Collections.Specialized;
 using System.ComponentModel;
