@@ -81,9 +81,14 @@ namespace WpfApp1
         }
 
         /// <summary>
-        /// The IP setting wins when it is set; otherwise the host of the HostDNS setting, which is
-        /// stored with a scheme such as "http://", is used.
+        /// The server's host: the IP setting when it is set; otherwise the host of the HostDNS
+        /// setting, which is stored with a scheme such as "http://".
         /// </summary>
+        public string Host
+        {
+            get { return !string.IsNullOrEmpty(ip) ? ip : (dns.Contains("://") ? new Uri(dns).Host : dns); }
+        }
+
         private void Connect()
         {
             if (closed)
@@ -92,10 +97,9 @@ namespace WpfApp1
             StateObject state = new StateObject();
             try
             {
-                string host = !string.IsNullOrEmpty(ip) ? ip : (dns.Contains("://") ? new Uri(dns).Host : dns);
                 state.workSocket = new Socket(SocketType.Stream, ProtocolType.Tcp);
                 socket = state.workSocket;
-                state.workSocket.BeginConnect(host, port, ConnectCallback, state);
+                state.workSocket.BeginConnect(Host, port, ConnectCallback, state);
             }
             catch (Exception ex)
             {

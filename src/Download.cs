@@ -7,20 +7,24 @@ namespace WpfApp1
 {
     class Download
     {
-        public void DownloadFile(string link, string pathSave)
+        /// <summary>
+        /// True when the file was saved; a failure is logged and gives false.
+        /// </summary>
+        public bool DownloadFile(string link, string pathSave)
         {
             try
             {
                 // This sets TLS 1.2 as the only protocol for the whole process, not just this
                 // client.
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                WebClient client = new WebClient();
+                using WebClient client = new WebClient();
                 client.DownloadFile(link, pathSave);
+                return true;
             }
             catch (Exception excError)
             {
-                // Failures are only logged; the caller is not told.
                 ErrorHandling.WriteError2File(excError.TargetSite.ReflectedType.FullName + "## 1 " + excError.Message.ToString() + " Class :" + this.GetType().Name);
+                return false;
             }
         }
     }

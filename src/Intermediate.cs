@@ -54,7 +54,7 @@ namespace WpfApp1
                 fadeTxtObj = fade;
                 allDateObj = allD;
                 infoStoreObj = info;
-                String pathDB = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\" + DBNAME;
+                String pathDB = Path.GetFullPath(DBNAME);
                 String path = Directory.GetCurrentDirectory();
 
                 ErrorHandling.WriteError2File( pathDB );
@@ -593,8 +593,15 @@ namespace WpfApp1
 
                 String path = str.Replace(PriceObject.ZarbahaUpgrade, "");
 
+                // The new version is taken only from the host of the price server the board is
+                // connected to.
+                Uri link;
+                if (!Uri.TryCreate(path, UriKind.Absolute, out link) || !link.Host.Equals(socket.Host, StringComparison.OrdinalIgnoreCase))
+                    return;
+
                 Download down = new Download();
-                down.DownloadFile(path, localPath);
+                if (!down.DownloadFile(path, localPath))
+                    return;
 
                 DbManager.settingTable.Update("Upgrade", "1");
 
@@ -647,7 +654,7 @@ namespace WpfApp1
 
                 for(int i = 0; i < allSet.Length; i++)
                 {
-                    var value = allSet[i].Split(':');
+                    var value = allSet[i].Split(new char[] { ':' }, 2);
                     DbManager.settingTable.Update(value[0], value[1]);
                 }
             }
@@ -706,7 +713,7 @@ namespace WpfApp1
                     
                     for (int i = 1; i < allStr.Length; i++)
                     {
-                        var x = allStr[i].Split(':');
+                        var x = allStr[i].Split(new char[] { ':' }, 2);
                         if (x[0].Equals("Title"))
                         {
                             n.titleNews = x[1];
@@ -782,13 +789,13 @@ namespace WpfApp1
 
                     for (int i = 1; i < allStr.Length; i++)
                     {
-                        var x = allStr[i].Split(':');
+                        var x = allStr[i].Split(new char[] { ':' }, 2);
                         if (x[0].Equals("Link"))
                         {
-                            n.link = x[1]+":"+x[2];
+                            n.link = x[1];
 
-                            int ilast = x[2].LastIndexOf('/');
-                            String st = x[2].Substring(ilast);
+                            int ilast = x[1].LastIndexOf('/');
+                            String st = x[1].Substring(ilast);
                             n.nameImg = st;
                         }
                         else

@@ -10,7 +10,7 @@ namespace WpfApp1
         /// <summary>
         /// Returns the address of the first interface that is up and not loopback, in the order the
         /// OS lists them. PhysicalAddress.ToString gives hex digits without separators. The result
-        /// is null when no interface qualifies.
+        /// is empty when no interface qualifies.
         /// </summary>
         public string GetMacAdd()
         {
@@ -20,7 +20,7 @@ namespace WpfApp1
                     .GetAllNetworkInterfaces()
                     .Where(nic => nic.OperationalStatus == OperationalStatus.Up && nic.NetworkInterfaceType != NetworkInterfaceType.Loopback)
                     .Select(nic => nic.GetPhysicalAddress().ToString())
-                    .FirstOrDefault();
+                    .FirstOrDefault() ?? "";
             }
             catch (Exception x) { WpfApp1.ui.ErrorHandling.WriteError2File(x.TargetSite.ReflectedType.FullName + "##" + x.Message.ToString() + " Class :" + this.GetType().Name); }
             return firstMacAddress;
