@@ -72,7 +72,9 @@ namespace WpfApp1
                 string fp = createImageFolder() + @"\";
                 int leng = Directory.GetFiles(fp, "*", SearchOption.TopDirectoryOnly).Length;
                 // The next name is the file count plus one, counting files of any extension: three
-                // files give 4.png.
+                // files give 4.png. A name already taken moves on to the next free number.
+                while (File.Exists(fp + (leng + 1).ToString() + ".png"))
+                    leng++;
                 string fullP = fp + (leng + 1).ToString() + ".png";
                 path = "";
                 path = fullP;
@@ -101,9 +103,8 @@ namespace WpfApp1
         {
             try
             {
-                // The return value is ignored. This relies on the call leaving its result in path.
-                getPathDirectoryImage();
-                path += @"SlideShowImg\UserImages\";
+                // The folder createUserSlideshowImage makes and the slideshow reads.
+                path = createUserSlideshowImage() + @"\";
             }
             catch (Exception ex)
             {
@@ -117,9 +118,9 @@ namespace WpfApp1
             try
             {
                 string fp = getPathDirectoryUserSlideShowImage();
-                // This folder is not created here. If it is missing, GetFiles throws and the
-                // folder path itself is returned.
                 int leng = Directory.GetFiles(fp, "*", SearchOption.TopDirectoryOnly).Length;
+                while (File.Exists(fp + (leng + 1).ToString() + ".png"))
+                    leng++;
                 string fullP = fp + (leng + 1).ToString() + ".png";
                 path = "";
                 path = fullP;
@@ -188,8 +189,6 @@ namespace WpfApp1
             try
             {
                 createImageFolder();
-                // Created under the working directory, while getPathDirectoryUserSlideShowImage
-                // builds its path from the exe location.
                 full = getSetupPath() + @"\Images\SlideShowImg\UserImages";
                 Directory.CreateDirectory(full);
             }

@@ -56,7 +56,8 @@ namespace WpfApp1
         {
             try
             {
-                string dbFullName = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + "\\" + DBNAME;
+                // The connection opens DBNAME in the working folder, so the file is looked for there.
+                string dbFullName = Path.GetFullPath(DBNAME);
                 string baseDir = AppDomain.CurrentDomain.BaseDirectory;
 
                 // An existing file is reused as is; tables are created only for a new file.

@@ -286,8 +286,8 @@ namespace WpfApp1
 
                     string key = key_value[0];
 
-                    // Unlike the first two passes, this one does not filter out the setting keys.
-                    if (key_value[1].Contains('_'))
+                    // Like the first two passes, this one leaves out the setting keys.
+                    if (key_value[1].Contains('_') && !key.Equals("K") && !key.Equals("k") && !key.Equals("T") && !key.Equals("t") && !key.Equals("A") && !key.Equals("Pure"))
                     {
                         // "a_b_c" gives three inserts under one key. Split keeps empty pieces, so
                         // "a__b" also inserts an empty string.

@@ -156,10 +156,11 @@ namespace WpfApp1
                 // The str column keeps go.ToString(), the raw message line, not a formatted field.
                 dic.Add(STR_FILED, go.ToString());
                 Insert();
-                dic.Clear();
 
             }
             catch (System.Exception x) { WpfApp1.ui.ErrorHandling.WriteError2File(x.TargetSite.ReflectedType.FullName + "## 3 " + x.Message.ToString() + " Class :" + GetType().Name); }
+            // Cleared on failure too, or the keys left behind would make every later Add throw.
+            finally { dic.Clear(); }
             return 0;
         }
     }

@@ -375,7 +375,7 @@ namespace WpfApp1
         }
 
         /// <summary>
-        /// Writes only these seven keys, while InsertDefaultValue writes all eighteen.
+        /// Writes only these seven keys, while InsertDefaultValue writes all nineteen.
         /// </summary>
         public void Insert(SettingObject so)
         {
@@ -473,6 +473,8 @@ namespace WpfApp1
                             so.setProfit(valuParam);
                         else if (nameParam.Contains(PURE))
                             so.setPure(valuParam);
+                        else if (nameParam.Contains(UPGRADE))
+                            so.setUpgrade(valuParam);
                         else if (nameParam.Contains(STYLETWOVALUEROW))
                             so.setStyleTwoValueRow(valuParam);
                         else if (nameParam.Contains(FONTSIZE))
@@ -578,7 +580,7 @@ namespace WpfApp1
         }
 
         /// <summary>
-        /// Writes all eighteen keys in one call, taking values straight from the object. Keys the
+        /// Writes all nineteen keys in one call, taking values straight from the object. Keys the
         /// constructor leaves unset are passed as null unless they were set first.
         /// </summary>
         public void InsertDefaultValue(SettingObject so)
@@ -601,6 +603,7 @@ namespace WpfApp1
                     { CLOCK_TYPE, so.getClock() },
                     { TAX, so.getTax() },
                     { PROFIT, so.getProfit() },
+                    { PURE, so.getPure() },
                     { UPGRADE, so.getUpgrade() },
                     { STYLETWOVALUEROW, so.getStyleTwoValueRow() },
                     { FONTSIZE, so.getFontsize() },

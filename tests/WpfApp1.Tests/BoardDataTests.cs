@@ -60,6 +60,23 @@ namespace WpfApp1.Tests
         }
 
         [Fact]
+        public void PriceSnapshot_IsStored_AfterOneThatFailed()
+        {
+            DbManager.priceTable.DeleteAllRows();
+            PriceObject p = new PriceObject();
+            p.ExtractPrices(PriceObject.ZarbahaPrice + "125012000650038001802165021700217502180021850216502650620\r\n");
+
+            // A snapshot without its prices fails and stores nothing.
+            DbManager.priceTable.InsertGheymat("1405/09/22", "14:30", null);
+            DbManager.priceTable.InsertGheymat("1405/09/22", "14:31", p);
+
+            PriceObject last = DbManager.priceTable.getLastPrice();
+            Assert.Equal("14:31", last.getTime());
+            Assert.Equal(p.ToString(), last.ToString());
+            Assert.Single(DbManager.priceTable.getSomeRecords(null, null).Rows);
+        }
+
+        [Fact]
         public void SubtitleText_IsStoredWithItsExpiryDate()
         {
             DbManager.textTable.DeleteAllRows();

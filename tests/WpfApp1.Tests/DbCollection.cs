@@ -1,3 +1,4 @@
+using System.IO;
 using WpfApp1;
 using Xunit;
 
@@ -7,13 +8,13 @@ using Xunit;
 namespace WpfApp1.Tests
 {
     /// <summary>
-    /// Opens the board's database once for the run. On Linux the first-run check never finds the
-    /// file, so each OpenDB would make it anew.
+    /// Opens the board's database once for the run, made anew as on a first start.
     /// </summary>
     public class DbFixture
     {
         public DbFixture()
         {
+            File.Delete(DbManager.DBNAME);
             DbManager.OpenDB();
         }
     }

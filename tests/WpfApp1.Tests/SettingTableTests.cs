@@ -49,7 +49,7 @@ namespace WpfApp1.Tests
             StoreFirstRunSettings();
             SettingObject so = DbManager.settingTable.readAllSetting();
 
-            Assert.Equal(18, DbManager.settingTable.getSomeRecords(null, null).Rows.Count);
+            Assert.Equal(19, DbManager.settingTable.getSomeRecords(null, null).Rows.Count);
             Assert.Equal("http://ip.price-server.example", so.getHostDNS());
             Assert.Equal("1024", so.getPortNumber());
             Assert.Equal("", so.getIp());
@@ -63,7 +63,13 @@ namespace WpfApp1.Tests
             Assert.Equal("fadeAnim", so.getStyleTwoValueRow());
             Assert.Equal("24", so.getFontsize());
             Assert.Equal("default", so.getBackSlideshow());
+            Assert.Equal("0", so.getUpgrade());
+            Assert.Equal("", so.getPure());
             Assert.Equal(new SettingObject().getDefaultText(), so.getDefaultText());
+
+            // The next start finds the database and keeps what it holds.
+            DbManager.OpenDB();
+            Assert.Equal("1024", DbManager.settingTable.getValue("Port"));
         }
 
         [Fact]
