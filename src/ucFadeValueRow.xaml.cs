@@ -302,10 +302,11 @@ namespace WpfApp1
             try
             {
                 // The counter moves forward before anything is shown, so the first item shown is
-                // index 1. With 3 prices the order is 1, 2, 0, 1 and so on.
+                // index 1. With 3 prices the order is 1, 2, 0, 1 and so on. After SetLst gives a
+                // shorter list, a counter past its end starts again at 0.
                 counter++;
 
-                if (counter == LstPricesNew.Count())
+                if (counter >= LstPricesNew.Count())
                 {
                     counter = 0;
                 }

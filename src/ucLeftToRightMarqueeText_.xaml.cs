@@ -15,11 +15,10 @@ namespace WpfApp1
     public partial class ucLeftToRightMarqueeText : UserControl
     {
         /// <summary>
-        /// These fields are static, so every instance shares them. Each constructor replaces them,
-        /// and Loaded sets up whichever timer was created last.
+        /// Each instance has its own timer and animation, so refreshAnim restarts only this one.
         /// </summary>
-        static DispatcherTimer timer32;
-        static DoubleAnimation doubleAnimation;
+        DispatcherTimer timer32;
+        DoubleAnimation doubleAnimation;
        
         public ucLeftToRightMarqueeText()
         {

@@ -45,9 +45,9 @@ namespace WpfApp1
         public AnimatModel Mode
         {
             get { return mode; }
-            // Setting the mode starts a new animation at once. The animation on any previously
-            // used Canvas property is not stopped here.
-            set { mode = value; makeAnimation(); }
+            // Setting the mode stops the animation of every Canvas property and starts the new
+            // mode's animation at once.
+            set { mode = value; txb.BeginAnimation(Canvas.TopProperty, null); txb.BeginAnimation(Canvas.RightProperty, null); txb.BeginAnimation(Canvas.LeftProperty, null); makeAnimation(); }
         }
 
         private FontFamily textfont;
@@ -224,9 +224,9 @@ namespace WpfApp1
         {
             try
             {
-                // Each mode animates one Canvas property from the canvas extent to minus the text
-                // extent. The text starts just outside one edge and ends just outside the opposite
-                // edge, and this repeats forever.
+                // Each mode animates one Canvas property between the canvas extent and minus the
+                // text extent (T2B the other way round). The text starts just outside one edge and
+                // ends just outside the opposite edge, and this repeats forever.
                 doubleAnimation.RepeatBehavior = RepeatBehavior.Forever;
                 doubleAnimation.Duration = new Duration(TimeSpan.FromSeconds(delay));
 
@@ -237,6 +237,15 @@ namespace WpfApp1
 
                     doubleAnimation.From = d1;
                     doubleAnimation.To = -d2;
+                    txb.BeginAnimation(Canvas.TopProperty, doubleAnimation);
+                }
+                else if (mode == AnimatModel.enAnMod_T2B)
+                {
+                    double d1 = can.ActualHeight;
+                    double d2 = txb.ActualHeight;
+
+                    doubleAnimation.From = -d2;
+                    doubleAnimation.To = d1;
                     txb.BeginAnimation(Canvas.TopProperty, doubleAnimation);
                 }
                 else if (mode == AnimatModel.enAnMod_R2L)

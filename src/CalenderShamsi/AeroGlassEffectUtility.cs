@@ -16,14 +16,14 @@ namespace WpfApp1.CalenderShamsi
         /// </summary>
         public static Margins GetDpiAdjustedMargins(IntPtr windowHandle, int left, int right, int top, int bottom)
         {
-            Graphics g = Graphics.FromHwnd(windowHandle);
+            using Graphics g = Graphics.FromHwnd(windowHandle);
             float dpiX = g.DpiX, dpiY = g.DpiY;
             return new Margins()
             {
                 cxLeftWidth = Convert.ToInt32(left * (dpiX / 96)),
                 cxRightWidth = Convert.ToInt32(right * (dpiX / 96)),
-                cyTopHeight = Convert.ToInt32(top * (dpiX / 96)),
-                cyBottomHeight = Convert.ToInt32(bottom * (dpiX / 96)),
+                cyTopHeight = Convert.ToInt32(top * (dpiY / 96)),
+                cyBottomHeight = Convert.ToInt32(bottom * (dpiY / 96)),
             };
         }
         /// <summary>

@@ -28,6 +28,9 @@ namespace WpfApp1.ui
                 clock.Interval = TimeSpan.FromMilliseconds(100);
                 clock.Tick += new EventHandler(clock_Tick);
                 clock.Start();
+                // Taken out of the window, the clock stops ticking; put back, it starts again.
+                Unloaded += (s, e) => clock.Stop();
+                Loaded += (s, e) => clock.Start();
             }
             catch (Exception r)
             {

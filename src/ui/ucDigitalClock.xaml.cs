@@ -28,6 +28,9 @@ namespace WpfApp1.ui
                 // skipped or repeated.
                 TimerDigital.Interval = new TimeSpan(0, 0, 1);
                 TimerDigital.Start();
+                // Taken out of the window, the clock stops ticking; put back, it starts again.
+                Unloaded += (s, e) => TimerDigital.Stop();
+                Loaded += (s, e) => TimerDigital.Start();
             }
             catch (Exception r)
             {

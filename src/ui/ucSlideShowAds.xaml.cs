@@ -82,11 +82,11 @@ namespace WpfApp1.ui
                 allpath.createImageFolder();
                 string serverImagePath = allpath.createServerSlideshowImage();
                 string userImagePath = allpath.createUserSlideshowImage();
-                // Every file in both folders is loaded, whatever its extension. A file that cannot
-                // be decoded throws from EndInit and ends loading at that file. Images added
-                // before it are kept.
-                string[] filesServer = Directory.GetFiles(serverImagePath);
-                string[] filesUser = Directory.GetFiles(userImagePath);
+                // Only files with an image extension are loaded. A file that cannot be decoded
+                // throws from EndInit and ends loading at that file. Images added before it are
+                // kept.
+                string[] filesServer = Directory.GetFiles(serverImagePath).Where(f => ValidImageExtensions.Contains(Path.GetExtension(f).ToLowerInvariant())).ToArray();
+                string[] filesUser = Directory.GetFiles(userImagePath).Where(f => ValidImageExtensions.Contains(Path.GetExtension(f).ToLowerInvariant())).ToArray();
                 // Pack URIs resolve to images built into the application, not to files on disk.
                 string[] defaultImage = new string[] { @"pack://application:,,,/Images/img06.png", @"pack://application:,,,/Images/img08.png", @"pack://application:,,,/Images/img29.png", @"pack://application:,,,/Images/img31.png" };
 
