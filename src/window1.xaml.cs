@@ -263,8 +263,9 @@ namespace WpfApp1
                 // group still being collected is written out. Rows must come grouped by
                 // idPhysicalRow, because a group closes as soon as the id changes. For example,
                 // ids 5,5,7 give: i=0 opens group 5, i=1 appends to it, i=2 writes [5,5] to
-                // dockRight child 0 and opens 7, and i=3 writes [7] to child 1.
-                for (int i = 0; i <= highlightPrice.Rows.Count; i++)
+                // dockRight child 0 and opens 7, and i=3 writes [7] to child 1. An empty table
+                // gives no pass.
+                for (int i = 0; i <= highlightPrice.Rows.Count && highlightPrice.Rows.Count > 0; i++)
                 {
 
                     // An oldIdPhysicalRow of 0 means no group is open yet, so a real idPhysicalRow
@@ -378,7 +379,7 @@ namespace WpfApp1
                 lstMultiPrice.Clear();
                 // Same sentinel pass as above. Here the n-th group fills the n-th StackPanel in
                 // dockLeft.
-                for (int i = 0; i <= lessImportantPrice.Rows.Count; i++)
+                for (int i = 0; i <= lessImportantPrice.Rows.Count && lessImportantPrice.Rows.Count > 0; i++)
                 {
 
                     if (oldIdPhysicalRow.Equals(0))
@@ -654,8 +655,9 @@ namespace WpfApp1
             {
                 String dateTimeUpdateString = "";
                 // Setting 'k' holds the date as YYYYMMDD digits and becomes "YYYY/MM/DD". A
-                // shorter value throws in Substring, and the label is then left unchanged.
-                SQLiteDataReader sqdrD = DbManager.settingTable.getFirstRecord("param='k'", null);
+                // shorter value throws in Substring, and the label is then left unchanged; the
+                // readers are closed all the same.
+                using SQLiteDataReader sqdrD = DbManager.settingTable.getFirstRecord("param='k'", null);
                 if (sqdrD != null)
                 {
                     while (sqdrD.Read())
@@ -669,7 +671,7 @@ namespace WpfApp1
                     sqdrD.Close();
                 }
                 //for hour
-                SQLiteDataReader sqdrH = DbManager.settingTable.getFirstRecord("param='T'", null);
+                using SQLiteDataReader sqdrH = DbManager.settingTable.getFirstRecord("param='T'", null);
                 if (sqdrH != null)
                 {
                     while (sqdrH.Read())

@@ -196,9 +196,10 @@ namespace WpfApp1.ui
         }
 
         /// <summary>
-        /// Rule for every set_price method: a must be whole and within int range (up to
-        /// 2,147,483,647). Otherwise int.Parse throws, the error is logged and the label keeps its
-        /// old text. Example: 1234560 shows as "1,234,560".
+        /// Rule for every set_price method: a must be whole, and is parsed as an int here and as a
+        /// long in the others, so amounts past 2,147,483,647 still show. Otherwise Parse throws,
+        /// the error is logged and the label keeps its old text. Example: 1234560 shows as
+        /// "1,234,560".
         /// </summary>
         private void set_price_pure(int a)
         {
@@ -216,7 +217,7 @@ namespace WpfApp1.ui
         {
             try
             {
-                txtblockOjrat.Text = int.Parse(a.ToString().Replace(",", "")).ToString("N0", new NumberFormatInfo { NumberGroupSizes = new int[] { 3 }, NumberGroupSeparator = "," });
+                txtblockOjrat.Text = long.Parse(a.ToString().Replace(",", "")).ToString("N0", new NumberFormatInfo { NumberGroupSizes = new int[] { 3 }, NumberGroupSeparator = "," });
             }
             catch (Exception ex)
             {
@@ -228,7 +229,7 @@ namespace WpfApp1.ui
         {
             try
             {
-                txtblockProfit.Text = int.Parse(a.ToString().Replace(",", "")).ToString("N0", new NumberFormatInfo { NumberGroupSizes = new int[] { 3 }, NumberGroupSeparator = "," });
+                txtblockProfit.Text = long.Parse(a.ToString().Replace(",", "")).ToString("N0", new NumberFormatInfo { NumberGroupSizes = new int[] { 3 }, NumberGroupSeparator = "," });
             }
             catch (Exception ex)
             {
@@ -240,7 +241,7 @@ namespace WpfApp1.ui
         {
             try
             {
-                txtblockTax.Text = int.Parse(a.ToString().Replace(",", "")).ToString("N0", new NumberFormatInfo { NumberGroupSizes = new int[] { 3 }, NumberGroupSeparator = "," });
+                txtblockTax.Text = long.Parse(a.ToString().Replace(",", "")).ToString("N0", new NumberFormatInfo { NumberGroupSizes = new int[] { 3 }, NumberGroupSeparator = "," });
             }
             catch (Exception ex)
             {
@@ -254,7 +255,7 @@ namespace WpfApp1.ui
             {
                 // The caption uses the parsed weight, so 2.50 appears as 2.5.
                 lbCustome.Content = "مبلغ " + get_weight() + " گرم طلا : ";
-                txtblockCustome.Text = int.Parse(a.ToString().Replace(",","")).ToString("N0", new NumberFormatInfo { NumberGroupSizes = new int[] { 3 }, NumberGroupSeparator = "," });
+                txtblockCustome.Text = long.Parse(a.ToString().Replace(",","")).ToString("N0", new NumberFormatInfo { NumberGroupSizes = new int[] { 3 }, NumberGroupSeparator = "," });
             }
             catch (Exception ex)
             {
@@ -266,7 +267,7 @@ namespace WpfApp1.ui
         {
             try
             {
-                txtblockTotal.Text = int.Parse(a.ToString().Replace(",", "")).ToString("N0", new NumberFormatInfo { NumberGroupSizes = new int[] { 3 }, NumberGroupSeparator = "," });
+                txtblockTotal.Text = long.Parse(a.ToString().Replace(",", "")).ToString("N0", new NumberFormatInfo { NumberGroupSizes = new int[] { 3 }, NumberGroupSeparator = "," });
             }
             catch (Exception ex)
             {

@@ -553,7 +553,8 @@ namespace WpfApp1.ui
                 {
                     try
                     {
-                        if (dlg.OpenFile() != null)
+                        using Stream pickedLogo = dlg.OpenFile();
+                        if (pickedLogo != null)
                         {
 
                             // sourcePath is cleared before the preview loads. If the file is not a
@@ -641,7 +642,8 @@ namespace WpfApp1.ui
                 {
                     try
                     {
-                        if (openFileDialog.OpenFile() != null)
+                        using Stream pickedImage = openFileDialog.OpenFile();
+                        if (pickedImage != null)
                         {
                             // This flag is set before the copy, so getIsSlideshowChange reports
                             // true even when the copy fails.
@@ -1170,12 +1172,12 @@ namespace WpfApp1.ui
 
         /// <summary>
         /// SelectionChanged is a routed event that bubbles. Changes in tbContorlInternal and in
-        /// lstBoxImgSlideshow also reach this handler. The branch follows tbControl's selected tab,
-        /// not the event source, so a bubbled event re-runs the init for whichever outer tab is
-        /// open.
+        /// lstBoxImgSlideshow also reach this handler; only tbControl's own tab changes are taken.
         /// </summary>
         private void TbControl_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            if (e.OriginalSource != tbControl)
+                return;
             // Tabs are told apart by header text. Two tabs with the same header would take the
             // same branch.
             string currentSelectedItem = (tbControl.SelectedItem as TabItem).Header.ToString();
