@@ -85,8 +85,9 @@ namespace WpfApp1.ui
                 // Only files with an image extension are loaded. A file that cannot be decoded
                 // throws from EndInit and ends loading at that file. Images added before it are
                 // kept.
-                string[] filesServer = Directory.GetFiles(serverImagePath).Where(f => ValidImageExtensions.Contains(Path.GetExtension(f).ToLowerInvariant())).ToArray();
-                string[] filesUser = Directory.GetFiles(userImagePath).Where(f => ValidImageExtensions.Contains(Path.GetExtension(f).ToLowerInvariant())).ToArray();
+                Func<string, bool> isImage = f => ValidImageExtensions.Contains(Path.GetExtension(f).ToLowerInvariant());
+                string[] filesServer = Directory.GetFiles(serverImagePath).Where(isImage).ToArray();
+                string[] filesUser = Directory.GetFiles(userImagePath).Where(isImage).ToArray();
                 // Pack URIs resolve to images built into the application, not to files on disk.
                 string[] defaultImage = new string[] { @"pack://application:,,,/Images/img06.png", @"pack://application:,,,/Images/img08.png", @"pack://application:,,,/Images/img29.png", @"pack://application:,,,/Images/img31.png" };
 
