@@ -676,18 +676,18 @@ namespace WpfApp1
                     var value = valuesAll[i].Split(':');
                     String nameEng = value[0];
 
-                    String priortity = value[1];
-                    String payam = "";
+                    String namePer = value[1];
+                    String priority = "";
 
                     if (value[1].Contains('_') == true)
                     {
                         var names = value[1].Split('_');
-                        priortity = names[0];
-                        payam = names[1];
+                        namePer = names[0];
+                        priority = names[1];
                     }
 
 
-                    DbManager.rowTitleTableObj.InsertMultipleColToTbl(nameEng, priortity, payam);
+                    DbManager.rowTitleTableObj.InsertMultipleColToTbl(nameEng, namePer, priority);
                 }
 
                 makePhysicalRow();
@@ -890,9 +890,9 @@ namespace WpfApp1
             {
 
                 Uri uri = new Uri(System.Windows.Forms.Application.StartupPath + @"\Sounds\14.wav", UriKind.RelativeOrAbsolute);
-                System.Windows.Media.MediaPlayer myfperson = new System.Windows.Media.MediaPlayer();
-                myfperson.Open(uri);
-                myfperson.Play();
+                System.Windows.Media.MediaPlayer player = new System.Windows.Media.MediaPlayer();
+                player.Open(uri);
+                player.Play();
             }
             catch (Exception ex)
             {

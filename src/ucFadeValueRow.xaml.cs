@@ -327,8 +327,8 @@ namespace WpfApp1
                     set_tooltip(LstPricesPervious[counter].price, 1);
                 }
 
-                Storyboard storyBoardFadeText = new Storyboard();
                 Storyboard storyBoardFadePrice = new Storyboard();
+                Storyboard storyBoardFadeText = new Storyboard();
                 Storyboard storyBoardFadeIcon = new Storyboard();
 
                 // The fade-in takes 4 s. With a 10 s tick and a 2 s fade-out, each item stays
@@ -346,13 +346,13 @@ namespace WpfApp1
                 Storyboard.SetTargetProperty(doubleAnimationFadeText, new PropertyPath(Border.OpacityProperty));
                 Storyboard.SetTargetProperty(doubleAnimationFadeIcon, new PropertyPath(Border.OpacityProperty));
 
-                storyBoardFadeText.Children.Add(doubleAnimationFadePrice);
-                storyBoardFadePrice.Children.Add(doubleAnimationFadeText);
+                storyBoardFadePrice.Children.Add(doubleAnimationFadePrice);
+                storyBoardFadeText.Children.Add(doubleAnimationFadeText);
                 storyBoardFadeIcon.Children.Add(doubleAnimationFadeIcon);
 
 
-                storyBoardFadeText.Begin(txbRowPrice);
-                storyBoardFadePrice.Begin(txbRowText);
+                storyBoardFadePrice.Begin(txbRowPrice);
+                storyBoardFadeText.Begin(txbRowText);
                 storyBoardFadeIcon.Begin(imgUpDown1);
 
             }

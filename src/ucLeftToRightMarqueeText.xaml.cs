@@ -17,7 +17,7 @@ namespace WpfApp1
         /// <summary>
         /// Each instance has its own timer and animation, so refreshAnim restarts only this one.
         /// </summary>
-        DispatcherTimer timer32;
+        DispatcherTimer timer;
         DoubleAnimation doubleAnimation;
        
         public ucLeftToRightMarqueeText()
@@ -25,7 +25,7 @@ namespace WpfApp1
             try
             {
                 InitializeComponent();
-                timer32 = new DispatcherTimer();
+                timer = new DispatcherTimer();
                 
                 doubleAnimation = new DoubleAnimation();
             }
@@ -38,13 +38,13 @@ namespace WpfApp1
         {
             try
             {
-                // Example: with a grid height of 40 and a font size of 12, original1 is 20 + 6 + 4
+                // Example: with a grid height of 40 and a font size of 12, fromBottom is 20 + 6 + 4
                 // = 30, so the text sits 10 from the top.
-                double fontSize1 = (w.gridSubtitlePrice.ActualHeight) / 2;
-                double MtbFontSize1 = tbmarquee.FontSize;
-                double original1 = (fontSize1) + ((MtbFontSize1 / 2) + (4));
-                double tbTop1 = (w.gridSubtitlePrice.ActualHeight) - original1;
-                tbmarquee.Margin = new System.Windows.Thickness(0, tbTop1, 0, 0);
+                double halfHeight = (w.gridSubtitlePrice.ActualHeight) / 2;
+                double textFontSize = tbmarquee.FontSize;
+                double fromBottom = (halfHeight) + ((textFontSize / 2) + (4));
+                double tbTop = (w.gridSubtitlePrice.ActualHeight) - fromBottom;
+                tbmarquee.Margin = new System.Windows.Thickness(0, tbTop, 0, 0);
 
                 tbmarquee.Text = s;
             }
@@ -63,7 +63,7 @@ namespace WpfApp1
             {
                 makeAnimation();
                 // Turning the timer off makes this a single start. refreshAnim turns it on again.
-                timer32.IsEnabled = false;
+                timer.IsEnabled = false;
             }
             catch (Exception ex)
             {
@@ -79,9 +79,9 @@ namespace WpfApp1
                
                // The animation reads ActualWidth values, so it is started 0.1 s later from a tick
                // rather than inside Loaded.
-               timer32.Interval = TimeSpan.FromSeconds(0.1);
-                timer32.Tick += _timer_Tick;
-                timer32.IsEnabled = true;
+               timer.Interval = TimeSpan.FromSeconds(0.1);
+                timer.Tick += _timer_Tick;
+                timer.IsEnabled = true;
 
             }
             catch (Exception ex)
@@ -94,14 +94,12 @@ namespace WpfApp1
             try
             {
 
-                double d1 = canMain.ActualWidth;
-                double d2 = tbmarquee.ActualWidth;
 
 
                 // Canvas.Right goes from the canvas width to minus the text width. The text starts
                 // just past the left edge and ends just past the right edge.
-                doubleAnimation.From = d1;
-                doubleAnimation.To = -d2;
+                doubleAnimation.From = canMain.ActualWidth;
+                doubleAnimation.To = -tbmarquee.ActualWidth;
                 doubleAnimation.RepeatBehavior = RepeatBehavior.Forever;
                 if (tbmarquee.Text.Length == 0)
                 {
@@ -128,7 +126,7 @@ namespace WpfApp1
             {
                 // Runs makeAnimation again on the next tick, so it uses the sizes of the current
                 // text.
-                timer32.IsEnabled = true;
+                timer.IsEnabled = true;
               
             }
             catch (Exception ex)

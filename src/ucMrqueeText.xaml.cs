@@ -204,11 +204,11 @@ namespace WpfApp1
 
                 // Uses the same placement as ucLeftToRightMarqueeText.SetText, based on
                 // gridMontir: a height of 40 with a font size of 12 gives a top of 10.
-                double fontSize1 = (w.gridMontir.ActualHeight) / 2;
-                double MtbFontSize1 = txb.FontSize;
-                double original1 = (fontSize1) + ((MtbFontSize1 / 2) + (4));
-                double tbTop1 = (w.gridMontir.ActualHeight) - original1;
-                txb.Margin = new System.Windows.Thickness(0, tbTop1, 0, 0);
+                double halfHeight = (w.gridMontir.ActualHeight) / 2;
+                double textFontSize = txb.FontSize;
+                double fromBottom = (halfHeight) + ((textFontSize / 2) + (4));
+                double tbTop = (w.gridMontir.ActualHeight) - fromBottom;
+                txb.Margin = new System.Windows.Thickness(0, tbTop, 0, 0);
 
                 txb.Text = s;
 
@@ -232,38 +232,26 @@ namespace WpfApp1
 
                 if (mode == AnimatModel.enAnMod_B2T)
                 {
-                    double d1 = can.ActualHeight;
-                    double d2 = txb.ActualHeight;
-
-                    doubleAnimation.From = d1;
-                    doubleAnimation.To = -d2;
+                    doubleAnimation.From = can.ActualHeight;
+                    doubleAnimation.To = -txb.ActualHeight;
                     txb.BeginAnimation(Canvas.TopProperty, doubleAnimation);
                 }
                 else if (mode == AnimatModel.enAnMod_T2B)
                 {
-                    double d1 = can.ActualHeight;
-                    double d2 = txb.ActualHeight;
-
-                    doubleAnimation.From = -d2;
-                    doubleAnimation.To = d1;
+                    doubleAnimation.From = -txb.ActualHeight;
+                    doubleAnimation.To = can.ActualHeight;
                     txb.BeginAnimation(Canvas.TopProperty, doubleAnimation);
                 }
                 else if (mode == AnimatModel.enAnMod_R2L)
                 {
-                    double d1 = can.ActualWidth;
-                    double d2 = txb.ActualWidth;
-
-                    doubleAnimation.From = d1;
-                    doubleAnimation.To = -d2;
+                    doubleAnimation.From = can.ActualWidth;
+                    doubleAnimation.To = -txb.ActualWidth;
                     txb.BeginAnimation(Canvas.RightProperty, doubleAnimation);
                 }
                 else if (mode == AnimatModel.enAnMod_L2R)
                 {
-                    double d1 = can.ActualWidth;
-                    double d2 = txb.ActualWidth;
-
-                    doubleAnimation.From = d1;
-                    doubleAnimation.To = -d2;
+                    doubleAnimation.From = can.ActualWidth;
+                    doubleAnimation.To = -txb.ActualWidth;
                     txb.BeginAnimation(Canvas.LeftProperty, doubleAnimation);
                 }
             }

@@ -55,11 +55,11 @@ namespace WpfApp1
 
 
                 // Check if there is more than one screen attached to the PC
-                var appCount = System.Windows.Forms.Screen.AllScreens.Length;
+                var screenCount = System.Windows.Forms.Screen.AllScreens.Length;
 
                 // With a single screen, the notice asking for a second monitor is shown. Otherwise
                 // it is hidden and the window is moved.
-                if (appCount == 1)
+                if (screenCount == 1)
                 {
                     marqueeDisplay.Visibility = System.Windows.Visibility.Visible;
                 }
@@ -89,19 +89,19 @@ namespace WpfApp1
         {
             try
             {
-                tabSetting sectingWindow2 = new tabSetting(this,fadeTxt,dateObj,infoStore,interObject);
-                sectingWindow2.ShowDialog();
+                tabSetting settingWindow = new tabSetting(this,fadeTxt,dateObj,infoStore,interObject);
+                settingWindow.ShowDialog();
 
                 // A non-null so after the modal dialog closes means store details are to be
                 // redrawn from it.
-                if (sectingWindow2.so != null)
+                if (settingWindow.so != null)
                 {
-                    infoStore.setText(sectingWindow2.so.getShopeName(), sectingWindow2.so.getEtahadieName(), sectingWindow2.so.getNameImgLogo());
+                    infoStore.setText(settingWindow.so.getShopeName(), settingWindow.so.getEtahadieName(), settingWindow.so.getNameImgLogo());
                 }
 
                 // slideShowAds is set in Window_Loaded_1. If that failed earlier, this throws into
                 // the catch.
-                if (sectingWindow2.getIsSlideshowChange())
+                if (settingWindow.getIsSlideshowChange())
                 {
                     slideShowAds.Refresh();
                 }
@@ -860,11 +860,11 @@ namespace WpfApp1
             {
                 // Hover swaps the background to brushPrice. A missing resource gives a null brush
                 // and no background.
-                var resourceColor1 = Application.Current.Resources["brushPrice"] as SolidColorBrush;
-                var resourceColor2 = Application.Current.Resources["brushText"] as SolidColorBrush;
+                var backgroundBrush = Application.Current.Resources["brushPrice"] as SolidColorBrush;
+                var textBrush = Application.Current.Resources["brushText"] as SolidColorBrush;
                 System.Windows.Controls.TextBlock tb = (System.Windows.Controls.TextBlock)sender;
-                tb.Background = resourceColor1;
-                tb.Foreground = resourceColor2;
+                tb.Background = backgroundBrush;
+                tb.Foreground = textBrush;
             }
             catch (Exception ex)
             {
@@ -876,12 +876,12 @@ namespace WpfApp1
             try
             {
                 // Leaving restores brushPrimary, the same brush createTextblockNews starts with.
-                var resourceColor1 = Application.Current.Resources["brushPrimary"] as SolidColorBrush;
-                var resourceColor2 = Application.Current.Resources["brushText"] as SolidColorBrush;
+                var backgroundBrush = Application.Current.Resources["brushPrimary"] as SolidColorBrush;
+                var textBrush = Application.Current.Resources["brushText"] as SolidColorBrush;
 
                 System.Windows.Controls.TextBlock tb = (System.Windows.Controls.TextBlock)sender;
-                tb.Background = resourceColor1;
-                tb.Foreground = resourceColor2;
+                tb.Background = backgroundBrush;
+                tb.Foreground = textBrush;
             }
             catch (Exception ex)
             {
@@ -897,8 +897,8 @@ namespace WpfApp1
         {
             try
             {
-                var resourceColor1 = Application.Current.Resources["brushPrimary"] as SolidColorBrush;
-                var resourceColor2 = Application.Current.Resources["brushText"] as SolidColorBrush;
+                var backgroundBrush = Application.Current.Resources["brushPrimary"] as SolidColorBrush;
+                var textBrush = Application.Current.Resources["brushText"] as SolidColorBrush;
 
                 tblockNews = new System.Windows.Controls.TextBlock();
 
@@ -909,8 +909,8 @@ namespace WpfApp1
                 tblockNews.TextWrapping = System.Windows.TextWrapping.Wrap;
                 tblockNews.Margin = new Thickness(10, 10, 10, 0);
                 tblockNews.Padding = new System.Windows.Thickness(0, 10, 0, 10);
-                tblockNews.Background = resourceColor1;
-                tblockNews.Foreground = resourceColor2;
+                tblockNews.Background = backgroundBrush;
+                tblockNews.Foreground = textBrush;
 
                 tblockNews.MouseDown += new System.Windows.Input.MouseButtonEventHandler(news_pressed);
                 tblockNews.MouseEnter += new System.Windows.Input.MouseEventHandler(mouse_over);

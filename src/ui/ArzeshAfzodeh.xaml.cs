@@ -316,11 +316,10 @@ namespace WpfApp1.ui
         /// </summary>
         private double calculate_tax()
         {
-            double temp = calculate_arzesh_afzodeh();
+            double addedValue = calculate_arzesh_afzodeh();
             double tax = this.get_tax() / 100;
 
-            double return_fun = (temp * tax);
-            return Math.Round(return_fun/10)*10;
+            return Math.Round(addedValue * tax / 10) * 10;
         }
 
         private double calculate_total_price()

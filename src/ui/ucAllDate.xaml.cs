@@ -40,7 +40,7 @@ namespace WpfApp1.ui
 				DateTime miladiDate = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
                 PersianCalendar pc = new PersianCalendar();
                 int year = pc.GetYear(miladiDate);
-                int mohr = pc.GetMonth(miladiDate);
+                int month = pc.GetMonth(miladiDate);
                 int day = pc.GetDayOfMonth(miladiDate);
                 // DayOfWeek.ToString() gives the English enum name whatever the culture, which is
                 // what getDayShamsi matches on.
@@ -54,7 +54,7 @@ namespace WpfApp1.ui
 				}
 				
                 txtBlYearShamsi.Text = year.ToString();
-                txtBlMonthShamsi.Text = getMonthShamsi(mohr);
+                txtBlMonthShamsi.Text = getMonthShamsi(month);
                 txtBlDay.Text = dayWeek;
             }
             catch (Exception r)

@@ -23,7 +23,7 @@ namespace WpfApp1.ui
             try
             {
                 InitializeComponent();
-                TimerDigital.Tick += new EventHandler(TimerDigital_Click);
+                TimerDigital.Tick += new EventHandler(TimerDigital_Tick);
                 // DispatcherTimer ticks are not exact, so a displayed second can now and then be
                 // skipped or repeated.
                 TimerDigital.Interval = new TimeSpan(0, 0, 1);
@@ -38,7 +38,7 @@ namespace WpfApp1.ui
             }
         }
 
-        private void TimerDigital_Click(object sender, EventArgs e)
+        private void TimerDigital_Tick(object sender, EventArgs e)
         {
             try
             {

@@ -76,10 +76,10 @@ namespace WpfApp1.ui
                 // Each 10 s cycle runs as follows: fade out from 0 to 1 s, invisible from 1 to 3
                 // s, the text swaps at 3 s, then fade in from 3 to 4 s.
                 TxtTimer.Interval = TimeSpan.FromSeconds(10);
-                // This must equal animation2's BeginTime, so the text changes while it is
+                // This must equal fadeIn's BeginTime, so the text changes while it is
                 // invisible; change both together.
                 timer.Interval = TimeSpan.FromSeconds(3);
-                timer.Tick += new EventHandler(Tick_2);
+                timer.Tick += new EventHandler(NextText_Tick);
                 TxtTimer.Tick += new EventHandler(Tick);
                 TxtTimer.Start();
 
@@ -90,7 +90,7 @@ namespace WpfApp1.ui
         }
 
 
-        private void Tick_2(object sender, EventArgs e)
+        private void NextText_Tick(object sender, EventArgs e)
         {
             // arrey llop for phone 
             try
@@ -121,18 +121,18 @@ namespace WpfApp1.ui
             try
             {
                 Storyboard storyboard = new Storyboard();
-                DoubleAnimation animation = new DoubleAnimation(1, 0, TimeSpan.FromSeconds(1));
-                animation.BeginTime = TimeSpan.FromSeconds(0000);
-                Storyboard.SetTarget(animation, tbTextFade);
-                Storyboard.SetTargetProperty(animation, new PropertyPath(UIElement.OpacityProperty));
-                storyboard.Children.Add(animation);
-                DoubleAnimation animation2 = new DoubleAnimation(0, 1, TimeSpan.FromSeconds(1));
+                DoubleAnimation fadeOut = new DoubleAnimation(1, 0, TimeSpan.FromSeconds(1));
+                fadeOut.BeginTime = TimeSpan.FromSeconds(0);
+                Storyboard.SetTarget(fadeOut, tbTextFade);
+                Storyboard.SetTargetProperty(fadeOut, new PropertyPath(UIElement.OpacityProperty));
+                storyboard.Children.Add(fadeOut);
+                DoubleAnimation fadeIn = new DoubleAnimation(0, 1, TimeSpan.FromSeconds(1));
                 // The 3 s delay matches the 3 s timer interval, so the fade-in starts as the new
                 // text appears.
-                animation2.BeginTime = TimeSpan.FromSeconds(3);
-                Storyboard.SetTarget(animation2, tbTextFade);
-                Storyboard.SetTargetProperty(animation2, new PropertyPath(UIElement.OpacityProperty));
-                storyboard.Children.Add(animation2);
+                fadeIn.BeginTime = TimeSpan.FromSeconds(3);
+                Storyboard.SetTarget(fadeIn, tbTextFade);
+                Storyboard.SetTargetProperty(fadeIn, new PropertyPath(UIElement.OpacityProperty));
+                storyboard.Children.Add(fadeIn);
                 storyboard.Begin(tbTextFade);
                 // Started together with the storyboard, so both are measured from the same moment.
                 timer.Start();

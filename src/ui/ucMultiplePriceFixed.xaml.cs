@@ -155,18 +155,18 @@ namespace WpfApp1.ui
         {
             try
             {
-                int Value1;
+                int price;
                 // With null, the value already shown on the right is re-read and used for the
                 // tooltip.
                 if (!(pp == null))
                 {
-                    Value1 = int.Parse(pp.Replace(",", ""));
-                    tblockPriceRight.ToolTip = Value1.ToString("N0", new System.Globalization.NumberFormatInfo() { NumberGroupSizes = new[] { 3 }, NumberGroupSeparator = ",", });
+                    price = int.Parse(pp.Replace(",", ""));
+                    tblockPriceRight.ToolTip = price.ToString("N0", new System.Globalization.NumberFormatInfo() { NumberGroupSizes = new[] { 3 }, NumberGroupSeparator = ",", });
                 }
                 else
                 {
-                    Value1 = int.Parse(tblockPriceRight.Text.Replace(",", ""));
-                    tblockPriceRight.ToolTip = Value1.ToString("N0", new System.Globalization.NumberFormatInfo() { NumberGroupSizes = new[] { 3 }, NumberGroupSeparator = ",", });
+                    price = int.Parse(tblockPriceRight.Text.Replace(",", ""));
+                    tblockPriceRight.ToolTip = price.ToString("N0", new System.Globalization.NumberFormatInfo() { NumberGroupSizes = new[] { 3 }, NumberGroupSeparator = ",", });
                 }
             }
             catch(Exception ex)
@@ -178,16 +178,16 @@ namespace WpfApp1.ui
         {
             try
             {
-                int Value1;
+                int price;
                 if (!(pp == null))
                 {
-                    Value1 =int.Parse(pp.Replace(",", ""));
-                    tblockPriceLeft.ToolTip = Value1.ToString("N0", new System.Globalization.NumberFormatInfo() { NumberGroupSizes = new[] { 3 }, NumberGroupSeparator = ",", });
+                    price =int.Parse(pp.Replace(",", ""));
+                    tblockPriceLeft.ToolTip = price.ToString("N0", new System.Globalization.NumberFormatInfo() { NumberGroupSizes = new[] { 3 }, NumberGroupSeparator = ",", });
                 }
                 else
                 {
-                    Value1 = int.Parse(tblockPriceLeft.Text.Replace(",", ""));
-                    tblockPriceLeft.ToolTip = Value1.ToString("N0", new System.Globalization.NumberFormatInfo() { NumberGroupSizes = new[] { 3 }, NumberGroupSeparator = ",", });
+                    price = int.Parse(tblockPriceLeft.Text.Replace(",", ""));
+                    tblockPriceLeft.ToolTip = price.ToString("N0", new System.Globalization.NumberFormatInfo() { NumberGroupSizes = new[] { 3 }, NumberGroupSeparator = ",", });
                 }
             }catch(Exception ex)
             {

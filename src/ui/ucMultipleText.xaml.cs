@@ -71,7 +71,7 @@ namespace WpfApp1.ui
                 // while the blocks are still at zero opacity.
                 TxtTimer.Interval = TimeSpan.FromSeconds(10);
                 timer.Interval = TimeSpan.FromSeconds(3);
-                timer.Tick += Tick_2;
+                timer.Tick += NextPrice_Tick;
                 TxtTimer.Tick += Tick;
                 TxtTimer.Start();
             }
@@ -80,7 +80,7 @@ namespace WpfApp1.ui
                 ErrorHandling.WriteError2File(ex.TargetSite.ReflectedType.FullName + "## 3 " + ex.Message.ToString() + " Class :" + this.GetType().Name);
             }
         }
-        private void Tick_2(object sender, EventArgs e)
+        private void NextPrice_Tick(object sender, EventArgs e)
         {
             try
             {
@@ -107,33 +107,33 @@ namespace WpfApp1.ui
             {
                 // There is one storyboard per text block with identical timings, so price and text
                 // fade together.
-                Storyboard strb = new Storyboard();
-                Storyboard strb2 = new Storyboard();
+                Storyboard storyboardPrice = new Storyboard();
+                Storyboard storyboardText = new Storyboard();
 
-                DoubleAnimation dbA = new DoubleAnimation(1.0, 0.0, TimeSpan.FromSeconds(1.0));
-                DoubleAnimation dbA2 = new DoubleAnimation(1.0, 0.0, TimeSpan.FromSeconds(1.0));
-                dbA.BeginTime = TimeSpan.FromSeconds(0);
-                dbA2.BeginTime = TimeSpan.FromSeconds(0);
-                Storyboard.SetTarget(dbA, tblockPriceMultiple);
-                Storyboard.SetTarget(dbA2, tblockTextMultiple);
-                Storyboard.SetTargetProperty(dbA, new PropertyPath(UserControl.OpacityProperty));
-                Storyboard.SetTargetProperty(dbA2, new PropertyPath(UserControl.OpacityProperty));
-                strb.Children.Add(dbA);
-                strb2.Children.Add(dbA2);
+                DoubleAnimation fadeOutPrice = new DoubleAnimation(1.0, 0.0, TimeSpan.FromSeconds(1.0));
+                DoubleAnimation fadeOutText = new DoubleAnimation(1.0, 0.0, TimeSpan.FromSeconds(1.0));
+                fadeOutPrice.BeginTime = TimeSpan.FromSeconds(0);
+                fadeOutText.BeginTime = TimeSpan.FromSeconds(0);
+                Storyboard.SetTarget(fadeOutPrice, tblockPriceMultiple);
+                Storyboard.SetTarget(fadeOutText, tblockTextMultiple);
+                Storyboard.SetTargetProperty(fadeOutPrice, new PropertyPath(UserControl.OpacityProperty));
+                Storyboard.SetTargetProperty(fadeOutText, new PropertyPath(UserControl.OpacityProperty));
+                storyboardPrice.Children.Add(fadeOutPrice);
+                storyboardText.Children.Add(fadeOutText);
 
-                DoubleAnimation dbAB = new DoubleAnimation(0.0, 1.0, TimeSpan.FromSeconds(1.0));
-                DoubleAnimation dbABC = new DoubleAnimation(0.0, 1.0, TimeSpan.FromSeconds(1.0));
-                dbAB.BeginTime = TimeSpan.FromSeconds(3);
-                dbABC.BeginTime = TimeSpan.FromSeconds(3);
-                Storyboard.SetTarget(dbAB, tblockPriceMultiple);
-                Storyboard.SetTarget(dbABC, tblockTextMultiple);
-                Storyboard.SetTargetProperty(dbAB, new PropertyPath(UserControl.OpacityProperty));
-                Storyboard.SetTargetProperty(dbABC, new PropertyPath(UserControl.OpacityProperty));
-                strb.Children.Add(dbAB);
-                strb2.Children.Add(dbABC);
+                DoubleAnimation fadeInPrice = new DoubleAnimation(0.0, 1.0, TimeSpan.FromSeconds(1.0));
+                DoubleAnimation fadeInText = new DoubleAnimation(0.0, 1.0, TimeSpan.FromSeconds(1.0));
+                fadeInPrice.BeginTime = TimeSpan.FromSeconds(3);
+                fadeInText.BeginTime = TimeSpan.FromSeconds(3);
+                Storyboard.SetTarget(fadeInPrice, tblockPriceMultiple);
+                Storyboard.SetTarget(fadeInText, tblockTextMultiple);
+                Storyboard.SetTargetProperty(fadeInPrice, new PropertyPath(UserControl.OpacityProperty));
+                Storyboard.SetTargetProperty(fadeInText, new PropertyPath(UserControl.OpacityProperty));
+                storyboardPrice.Children.Add(fadeInPrice);
+                storyboardText.Children.Add(fadeInText);
 
-                strb.Begin(tblockPriceMultiple);
-                strb2.Begin(tblockTextMultiple);
+                storyboardPrice.Begin(tblockPriceMultiple);
+                storyboardText.Begin(tblockTextMultiple);
                 timer.Start();
             }
             catch (Exception ex)
