@@ -35,8 +35,7 @@ namespace WpfApp1
         {
             try
             {
-                string rootPat = Environment.CurrentDirectory;
-                path = rootPat;
+                path = Environment.CurrentDirectory;
             }
             catch (Exception ex)
             {
@@ -75,9 +74,7 @@ namespace WpfApp1
                 // files give 4.png. A name already taken moves on to the next free number.
                 while (File.Exists(fp + (leng + 1).ToString() + ".png"))
                     leng++;
-                string fullP = fp + (leng + 1).ToString() + ".png";
-                path = "";
-                path = fullP;
+                path = fp + (leng + 1).ToString() + ".png";
             }
             catch (Exception ex)
             {
@@ -90,8 +87,7 @@ namespace WpfApp1
         {
             try
             {
-                string full = createServerSlideshowImage();
-                path = full;
+                path = createServerSlideshowImage();
             }
             catch (Exception ex)
             {
@@ -121,9 +117,7 @@ namespace WpfApp1
                 int leng = Directory.GetFiles(fp, "*", SearchOption.TopDirectoryOnly).Length;
                 while (File.Exists(fp + (leng + 1).ToString() + ".png"))
                     leng++;
-                string fullP = fp + (leng + 1).ToString() + ".png";
-                path = "";
-                path = fullP;
+                path = fp + (leng + 1).ToString() + ".png";
             }
             catch (Exception ex)
             {
@@ -219,8 +213,7 @@ namespace WpfApp1
         {
             // Counts files in subfolders too. Unlike most members here, exceptions reach the
             // caller.
-            int length = Directory.GetFiles(p, "*", SearchOption.AllDirectories).Length;
-            return length;
+            return Directory.GetFiles(p, "*", SearchOption.AllDirectories).Length;
         }
 
         public void deleteSlideshowImgServer(string name)

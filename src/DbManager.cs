@@ -58,7 +58,6 @@ namespace WpfApp1
             {
                 // The connection opens DBNAME in the working folder, so the file is looked for there.
                 string dbFullName = Path.GetFullPath(DBNAME);
-                string baseDir = AppDomain.CurrentDomain.BaseDirectory;
 
                 // An existing file is reused as is; tables are created only for a new file.
                 if (File.Exists(dbFullName))
@@ -68,7 +67,7 @@ namespace WpfApp1
 
                 sqliteConnection.Open();
 
-                for (short i = 0; i < (short)tableList.Length; i++)
+                for (short i = 0; i < tableList.Length; i++)
                 {
                     tableList[i].CreateTable();
                 }

@@ -54,7 +54,6 @@ namespace WpfApp1
                 allDateObj = allD;
                 infoStoreObj = info;
                 String pathDB = Path.GetFullPath(DBNAME);
-                String path = Directory.GetCurrentDirectory();
 
                 ErrorHandling.WriteError2File( pathDB );
 
@@ -133,31 +132,17 @@ namespace WpfApp1
 
                 if (so.getNameTheme().Equals("black") || so.getNameTheme().Equals("lightBlue"))
                 {
-                    Uri uri = new Uri("/Images/settingsIconWhite.png", UriKind.Relative);
-                    mainWnd.imgBtnSetting.Source = new BitmapImage(uri);
-
-                    Uri uri2 = new Uri("/Images/ojrat_trans_white.png", UriKind.Relative);
-                    mainWnd.imgBtnOjrat.Source = new BitmapImage(uri2);
-
-                    Uri uri3 = new Uri("/Images/archive_trans_white.png", UriKind.Relative);
-                    mainWnd.imgBtnArchive.Source = new BitmapImage(uri3);
-
-                    Uri uri4 = new Uri("/Images/tax_white.png", UriKind.Relative);
-                    mainWnd.imgBtnTax.Source = new BitmapImage(uri4);
+                    mainWnd.imgBtnSetting.Source = new BitmapImage(new Uri("/Images/settingsIconWhite.png", UriKind.Relative));
+                    mainWnd.imgBtnOjrat.Source = new BitmapImage(new Uri("/Images/ojrat_trans_white.png", UriKind.Relative));
+                    mainWnd.imgBtnArchive.Source = new BitmapImage(new Uri("/Images/archive_trans_white.png", UriKind.Relative));
+                    mainWnd.imgBtnTax.Source = new BitmapImage(new Uri("/Images/tax_white.png", UriKind.Relative));
                 }
                 else
                 {
-                    Uri uri = new Uri("/Images/settingsIconBlack.png", UriKind.Relative);
-                    mainWnd.imgBtnSetting.Source = new BitmapImage(uri);
-
-                    Uri uri2 = new Uri("/Images/ojrat_trans_black.png", UriKind.Relative);
-                    mainWnd.imgBtnOjrat.Source = new BitmapImage(uri2);
-
-                    Uri uri3 = new Uri("/Images/archive_trans_black.png", UriKind.Relative);
-                    mainWnd.imgBtnArchive.Source = new BitmapImage(uri3);
-
-                    Uri uri4 = new Uri("/Images/tax_icon_black.png", UriKind.Relative);
-                    mainWnd.imgBtnTax.Source = new BitmapImage(uri4);
+                    mainWnd.imgBtnSetting.Source = new BitmapImage(new Uri("/Images/settingsIconBlack.png", UriKind.Relative));
+                    mainWnd.imgBtnOjrat.Source = new BitmapImage(new Uri("/Images/ojrat_trans_black.png", UriKind.Relative));
+                    mainWnd.imgBtnArchive.Source = new BitmapImage(new Uri("/Images/archive_trans_black.png", UriKind.Relative));
+                    mainWnd.imgBtnTax.Source = new BitmapImage(new Uri("/Images/tax_icon_black.png", UriKind.Relative));
                 }
 
                 if(so.getBackSlideshow().Equals("dark"))
@@ -165,9 +150,9 @@ namespace WpfApp1
                     mainWnd.gridAdvertising.Background = Brushes.Black;
                 }
 
-                Application.Current.Resources["brushDark"] = (SolidColorBrush)new BrushConverter().ConvertFromString(dark);
-                Application.Current.Resources["brushLight"] = (SolidColorBrush)new BrushConverter().ConvertFromString(light);
-                Application.Current.Resources["brushPrimary"] = (SolidColorBrush)new BrushConverter().ConvertFromString(primary);
+                Application.Current.Resources["brushDark"] = new BrushConverter().ConvertFromString(dark);
+                Application.Current.Resources["brushLight"] = new BrushConverter().ConvertFromString(light);
+                Application.Current.Resources["brushPrimary"] = new BrushConverter().ConvertFromString(primary);
 
 
                 //read foreground color
@@ -175,8 +160,8 @@ namespace WpfApp1
                 String textColor = colorObj.getTextColor();
                 String priceColor = colorObj.getPriceColor();
 
-                Application.Current.Resources["brushText"] = (SolidColorBrush)new BrushConverter().ConvertFromString(textColor);
-                Application.Current.Resources["brushPrice"] = (SolidColorBrush)new BrushConverter().ConvertFromString(priceColor);
+                Application.Current.Resources["brushText"] = new BrushConverter().ConvertFromString(textColor);
+                Application.Current.Resources["brushPrice"] = new BrushConverter().ConvertFromString(priceColor);
 
                 Style stylefont = new System.Windows.Style();
                 Setter s = new System.Windows.Setter();
@@ -185,7 +170,6 @@ namespace WpfApp1
                 stylefont.TargetType = typeof(TextBlock);
                 stylefont.Setters.Add(s);
                 Application.Current.Resources["stylefont"] = stylefont;
-                Style new_stylefont = (Style)Application.Current.Resources["stylefont"];
 
                 Style styleFontPrice = new System.Windows.Style();
                 Setter sFontPrice = new System.Windows.Setter();
@@ -194,7 +178,6 @@ namespace WpfApp1
                 styleFontPrice.TargetType = typeof(TextBlock);
                 styleFontPrice.Setters.Add(sFontPrice);
                 Application.Current.Resources["stylefontPrice"] = styleFontPrice;
-                Style newStylePrice = (Style)Application.Current.Resources["newStylePrice"];
 
                 Style styleFixed = new System.Windows.Style();
                 Setter sStyleFixed = new System.Windows.Setter();
@@ -203,7 +186,6 @@ namespace WpfApp1
                 styleFixed.TargetType = typeof(TextBlock);
                 styleFixed.Setters.Add(sStyleFixed);
                 Application.Current.Resources["stylefontTwoFixed"] = styleFixed;
-                Style newStyleFixed = (Style)Application.Current.Resources["newStyleFixed"];
 
                 //Set clock type
                 ClockType clkType = new ClockType(mainWnd, so.getClock());
@@ -219,9 +201,8 @@ namespace WpfApp1
                 if (port == "")
                     port = "1024";
 
-                Int32 port2 = Convert.ToInt32(port);
                 String dns = so.getHostDNS();
-                socket.setPortIP(port2, ip, dns);
+                socket.setPortIP(Convert.ToInt32(port), ip, dns);
 
 
                 //check if must must first create physical row
@@ -240,8 +221,7 @@ namespace WpfApp1
                 checkSlideshowEvery6Hour();
 
                 TimerSubtitle = new System.Windows.Forms.Timer();
-                Int32 ms = 1000 * 60;//per minute
-                TimerSubtitle.Interval = ms;
+                TimerSubtitle.Interval = 1000 * 60;//per minute
                 TimerSubtitle.Tick += TimerSubtitle_Tick;
                 TimerSubtitle.Enabled = true;
 

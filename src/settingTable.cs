@@ -568,7 +568,7 @@ namespace WpfApp1
         {
             try
             {
-                DataTable table = CheckHasData("tSettingTable");
+                DataTable table = CheckHasData(tableName);
                 if (table != null)
                 {
                     IEnumerator enumerator = table.Rows.GetEnumerator();

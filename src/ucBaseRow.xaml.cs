@@ -111,9 +111,7 @@ namespace WpfApp1
 						{
 							// On first use, a copy of the list serves as its own previous prices.
 							ucFade = new ucFadeValueRow();
-							List<MultiplePrice> temp = new List<MultiplePrice>();
-							temp = lst.ToList();
-							ucFade.ComparePrices(lst.ToArray(), temp.ToArray(), true);
+							ucFade.ComparePrices(lst.ToArray(), lst.ToArray(), true);
 							ucFade.set_tooltip(lst[0].price, 1);
 						}
 

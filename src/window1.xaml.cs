@@ -241,8 +241,6 @@ namespace WpfApp1
             try
             {
 
-                Int64 dllChild = dockRight.Children.Count;
-                Int64 dllChild2 = dockLeft.Children.Count;
                 Int64 oldIdPhysicalRow = 0;
                 int InRowAnim = 0;
                 List<MultiplePrice> lstMultiPrice = new List<MultiplePrice>();
@@ -296,8 +294,7 @@ namespace WpfApp1
                             // there are groups, in the same order, or the index or cast throws
                             // into the catch below.
                             StackPanel spInnerR = (StackPanel)dockRight.Children[InRowAnim];
-                            String ss = spInnerR.Name;
-                            double heightRow = ((StackPanel)dockRight.Children[InRowAnim]).Height;
+                            double heightRow = spInnerR.Height;
 
                             double rowWidth = dockRight.ActualWidth;
                             spInnerR.Height = heightRow;
@@ -339,7 +336,7 @@ namespace WpfApp1
                                     pR.typeAnim = sT.getStyleTwoValueRow();
 
                                     StackPanel spInnerR = (StackPanel)dockRight.Children[InRowAnim];
-                                    double heightRow = ((StackPanel)dockRight.Children[InRowAnim]).Height;
+                                    double heightRow = spInnerR.Height;
 
                                     double rowWidth = dockRight.ActualWidth;
                                     spInnerR.Height = heightRow;
@@ -405,7 +402,7 @@ namespace WpfApp1
                             pR.typeAnim = sT.getStyleTwoValueRow();
 
                             StackPanel spInnerR = (StackPanel)dockLeft.Children[InRowAnim];
-                            double heightRow = ((StackPanel)dockLeft.Children[InRowAnim]).Height;
+                            double heightRow = spInnerR.Height;
 
                             double rowWidth = dockLeft.ActualWidth;
                             spInnerR.Height = heightRow;
@@ -447,7 +444,7 @@ namespace WpfApp1
 
 
                                     StackPanel spInnerR = (StackPanel)dockLeft.Children[InRowAnim];
-                                    double heightRow = ((StackPanel)dockLeft.Children[InRowAnim]).Height;
+                                    double heightRow = spInnerR.Height;
 
                                     double rowWidth = dockLeft.ActualWidth;
                                     spInnerR.Height = heightRow;
@@ -504,8 +501,6 @@ namespace WpfApp1
                     subtitle = subtitle + dR.Field<String>("NamePer") + " : " + priceSubtitlePrice + "      ";
 
                 }
-                double heigthSP = gridSubtitlePrice.ActualWidth;
-                double widthSP = gridSubtitlePrice.ActualHeight;
                 // The ticker gets new text first and then restarts its animation, so the new
                 // subtitle scrolls from the start.
                 ucLeft2Right.SetText(subtitle, this);
@@ -726,7 +721,6 @@ namespace WpfApp1
         {
             try
             {
-                SettingObject s = new SettingObject();
                 // interObject is created in Window_Loaded_1. Until then this throws and is only
                 // logged.
                 wndPreviousPriceShow w = new wndPreviousPriceShow(DbManager.settingTable.readAllSetting(), interObject.socket, interObject);

@@ -146,7 +146,7 @@ namespace WpfApp1.ui
                             // Rounded to an integer first, then to the nearest 10: 1,313,807.25
                             // becomes 1,313,807, then 1,313,810.
                             int _sell = (int)Math.Round((int)Math.Round(GetSellMount(_percent, _money, so)) / 10d) * 10;
-                            mClassRow.sell = int.Parse(_sell.ToString()).ToString("N0", new NumberFormatInfo { NumberGroupSizes = new int[] { 3 }, NumberGroupSeparator = "," });
+                            mClassRow.sell = _sell.ToString("N0", new NumberFormatInfo { NumberGroupSizes = new int[] { 3 }, NumberGroupSeparator = "," });
 
                             lstRows.Add(mClassRow);
                         }
@@ -192,8 +192,7 @@ namespace WpfApp1.ui
             {
                 // Settings are reread from the database rather than taken from the so field, so
                 // changed profit or tax values reach the sell column.
-                SettingObject so = new SettingObject();
-                so = DbManager.settingTable.readAllSetting();
+                SettingObject so = DbManager.settingTable.readAllSetting();
                 FillDataGrid(so);
             }
             catch (Exception ex)

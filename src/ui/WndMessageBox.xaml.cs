@@ -141,8 +141,7 @@ namespace WpfApp1.ui
                         int s = imageUri.LastIndexOf("/") + 1;
                         if (imageUri.Substring(s).Equals(reelpath))
                         {
-                            Slideshow slds = lstSlideShow[i];
-                            lstSlideShow.Remove(slds);
+                            lstSlideShow.Remove(lstSlideShow[i]);
                             break;
                         }
                     }

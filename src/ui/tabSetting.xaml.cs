@@ -101,13 +101,11 @@ namespace WpfApp1.ui
                 // lists in step.
                 if (setObj.getNameTheme().Equals("black") || setObj.getNameTheme().Equals("lightBlue"))
                 {
-                    Uri uri = new Uri("/Images/delete_white.png", UriKind.Relative);
-                    imgDeleteLogo.Source = new BitmapImage(uri);
+                    imgDeleteLogo.Source = new BitmapImage(new Uri("/Images/delete_white.png", UriKind.Relative));
                 }
                 else
                 {
-                    Uri uri = new Uri("/Images/delete_black.png", UriKind.Relative);
-                    imgDeleteLogo.Source = new BitmapImage(uri);
+                    imgDeleteLogo.Source = new BitmapImage(new Uri("/Images/delete_black.png", UriKind.Relative));
                 }
                 InitFillFields();
             }
@@ -763,52 +761,42 @@ namespace WpfApp1.ui
                 change_icon_color();
                 if (rdBlue.IsChecked == true)
                 {
-                    NameTheme = "";
                     NameTheme = "blue";
                 }
                 else if (rdPurple.IsChecked == true)
                 {
-                    NameTheme = "";
                     NameTheme = "purple";
                 }
                 else if (rdGrey.IsChecked == true)
                 {
-                    NameTheme = "";
                     NameTheme = "grey";
                 }
                 else if (rdGreen.IsChecked == true)
                 {
-                    NameTheme = "";
                     NameTheme = "green";
                 }
                 else if (rdBlack.IsChecked == true)
                 {
-                    NameTheme = "";
                     NameTheme = "black";
                 }
                 else if (rdPink.IsChecked == true)
                 {
-                    NameTheme = "";
                     NameTheme = "pink";
                 }
                 else if (rdLightBlue.IsChecked == true)
                 {
-                    NameTheme = "";
                     NameTheme = "lightBlue";
                 }
                 else if (rdOrange.IsChecked == true)
                 {
-                    NameTheme = "";
                     NameTheme = "orange";
                 }
                 else if (rdBrown.IsChecked == true)
                 {
-                    NameTheme = "";
                     NameTheme = "brown";
                 }
                 else if (rdLightGrey.IsChecked == true)
                 {
-                    NameTheme = "";
                     NameTheme = "lightGrey";
                 }
                 // This call must come after NameTheme is assigned, because change_back_slideshow
@@ -820,12 +808,11 @@ namespace WpfApp1.ui
                 String light = c.getLight();
                 String prim = c.getPrimary();
                 String dark = c.getdark();
-                String newPriceColor = c.getPriceColor();
                 // These lines replace the brushes under the same resource keys, so elements that
                 // use them through DynamicResource pick up the new colours.
-                Application.Current.Resources["brushDark"] = (SolidColorBrush)new BrushConverter().ConvertFromString(dark);
-                Application.Current.Resources["brushLight"] = (SolidColorBrush)new BrushConverter().ConvertFromString(light);
-                Application.Current.Resources["brushPrimary"] = (SolidColorBrush)new BrushConverter().ConvertFromString(prim);
+                Application.Current.Resources["brushDark"] = new BrushConverter().ConvertFromString(dark);
+                Application.Current.Resources["brushLight"] = new BrushConverter().ConvertFromString(light);
+                Application.Current.Resources["brushPrimary"] = new BrushConverter().ConvertFromString(prim);
 
                 DbManager.settingTable.Update("NameTheme", NameTheme);
             }
@@ -870,12 +857,10 @@ namespace WpfApp1.ui
             {
                 if (rdBlackText.IsChecked == true)
                 {
-                    TextColorTheme = "";
                     TextColorTheme = "dark";
                 }
                 else if (rdWhiteText.IsChecked == true)
                 {
-                    TextColorTheme = "";
                     TextColorTheme = "light";
                 }
 
@@ -883,8 +868,8 @@ namespace WpfApp1.ui
                 c.setColorText(TextColorTheme);
                 String textColor = c.getTextColor();
                 String newPriceColor = c.getPriceColor();
-                Application.Current.Resources["brushText"] = (SolidColorBrush)new BrushConverter().ConvertFromString(textColor);
-                Application.Current.Resources["brushPrice"] = (SolidColorBrush)new BrushConverter().ConvertFromString(newPriceColor);
+                Application.Current.Resources["brushText"] = new BrushConverter().ConvertFromString(textColor);
+                Application.Current.Resources["brushPrice"] = new BrushConverter().ConvertFromString(newPriceColor);
                 DbManager.settingTable.Update("NameThemeText", TextColorTheme);
             }
             catch (Exception ex)
@@ -921,8 +906,6 @@ namespace WpfApp1.ui
                         String prim = c.getPrimary();
                         container.gridAdvertising.Background = (SolidColorBrush)new BrushConverter().ConvertFrom(prim);
                     }
-                    Brush brushPrimary = (Brush)Application.Current.Resources["brushPrimary"];
-
                 }
             }
             catch (Exception ex)
@@ -989,9 +972,8 @@ namespace WpfApp1.ui
             {
                 var src = new BitmapImage();
                 src.BeginInit();
-                String uriSlideshow = file;
                 // UriKind.Relative is used for every path passed in.
-                src.UriSource = new Uri(uriSlideshow, UriKind.Relative);
+                src.UriSource = new Uri(file, UriKind.Relative);
 
                 src.CacheOption = BitmapCacheOption.OnLoad;
                 src.EndInit();
@@ -999,8 +981,7 @@ namespace WpfApp1.ui
             }
             else
             {
-                String uriSlideshow = file;
-                return new BitmapImage(new Uri(uriSlideshow, UriKind.Relative));
+                return new BitmapImage(new Uri(file, UriKind.Relative));
             }
         }
         /// <summary>
@@ -1028,10 +1009,9 @@ namespace WpfApp1.ui
                             {
                                 ucBaseRow baseRo = new ucBaseRow();
                                 StackPanel stPnl = (StackPanel)container.dockRight.Children[rowPrice - 1];
-                                String s = stPnl.Name;
                                 // The panel keeps its current height and takes the dock's actual
                                 // width before setSettingRow rebuilds its contents.
-                                double height = ((StackPanel)container.dockRight.Children[rowPrice - 1]).Height;
+                                double height = stPnl.Height;
                                 double wd = container.dockRight.ActualWidth;
                                 stPnl.Height = height;
 
@@ -1043,8 +1023,7 @@ namespace WpfApp1.ui
                             else if (side.Equals("LessImportant"))
                             {
                                 StackPanel stPnl = (StackPanel)container.dockLeft.Children[rowPrice - 1];
-                                String s = stPnl.Name;
-                                double height = ((StackPanel)container.dockLeft.Children[rowPrice - 1]).Height;
+                                double height = stPnl.Height;
                                 double wd = container.dockLeft.ActualWidth;
                                 stPnl.Height = height;
 
@@ -1074,8 +1053,7 @@ namespace WpfApp1.ui
                             if (side.Equals("highlight"))
                             {
                                 StackPanel stPnl = (StackPanel)container.dockRight.Children[rowPrice - 1];
-                                String s = stPnl.Name;
-                                double height = ((StackPanel)container.dockRight.Children[rowPrice - 1]).Height;
+                                double height = stPnl.Height;
                                 double wd = container.dockRight.ActualWidth;
                                 stPnl.Height = height;
                                 stPnl.Width = wd;
@@ -1085,8 +1063,7 @@ namespace WpfApp1.ui
                             else if (side.Equals("LessImportant"))
                             {
                                 StackPanel stPnl = (StackPanel)container.dockLeft.Children[rowPrice - 1];
-                                String s = stPnl.Name;
-                                double height = ((StackPanel)container.dockLeft.Children[rowPrice - 1]).Height;
+                                double height = stPnl.Height;
                                 double wd = container.dockLeft.ActualWidth;
                                 stPnl.Height = height;
                                 stPnl.Width = wd;
@@ -1119,11 +1096,7 @@ namespace WpfApp1.ui
                 Slider slider = sender as Slider;
 
                 SettingObject setO = DbManager.settingTable.readAllSetting();
-                double newFsDobuble, NewCfont = 0;
-                newFsDobuble = slider_font_size.Value;
-
-
-                NewCfont = newFsDobuble;
+                double NewCfont = slider_font_size.Value;
 
                 // The label shows the value rounded to a whole number over the maximum, for
                 // example "20/50".
@@ -1137,7 +1110,6 @@ namespace WpfApp1.ui
                 // The Style is swapped under the same key rather than edited, so DynamicResource
                 // users re-read it.
                 Application.Current.Resources["stylefont"] = style;
-                Style s = (Style)Application.Current.Resources["stylefont"];
                 DbManager.settingTable.Update("Fontsize", "" + NewCfont);
 
 
@@ -1150,7 +1122,6 @@ namespace WpfApp1.ui
                 styleFixed.TargetType = typeof(TextBlock);
                 styleFixed.Setters.Add(setterFixed);
                 Application.Current.Resources["stylefontTwoFixed"] = styleFixed;
-                Style sTwo = (Style)Application.Current.Resources["stylefontTwoFixed"];
 
                 Style stylePrice = new Style();
                 Setter setterPrice = new Setter();
@@ -1159,7 +1130,6 @@ namespace WpfApp1.ui
                 stylePrice.TargetType = typeof(TextBlock);
                 stylePrice.Setters.Add(setterPrice);
                 Application.Current.Resources["stylefontPrice"] = stylePrice;
-                Style sThree = (Style)Application.Current.Resources["stylefontPrice"];
             }
             catch (Exception ex)
             {
@@ -1285,34 +1255,18 @@ namespace WpfApp1.ui
                 // icons for every other theme.
                 if (rdBlack.IsChecked == true || rdLightBlue.IsChecked == true)
                 {
-                    //setting
-                    Uri uri2 = new Uri("/Images/settingsIconWhite.png", UriKind.Relative);
-                    container.imgBtnSetting.Source = new BitmapImage(uri2);
-                    //OJRAT
-                    Uri uri3 = new Uri("/Images/ojrat_trans_white.png", UriKind.Relative);
-                    container.imgBtnOjrat.Source = new BitmapImage(uri3);
-                    //ArchiveTable
-                    Uri uri4 = new Uri("/Images/archive_trans_white.png", UriKind.Relative);
-                    container.imgBtnArchive.Source = new BitmapImage(uri4);
-                    //tax
-                    Uri uri5 = new Uri("/Images/tax_white.png", UriKind.Relative);
-                    container.imgBtnTax.Source = new BitmapImage(uri5);
+                    container.imgBtnSetting.Source = new BitmapImage(new Uri("/Images/settingsIconWhite.png", UriKind.Relative));
+                    container.imgBtnOjrat.Source = new BitmapImage(new Uri("/Images/ojrat_trans_white.png", UriKind.Relative));
+                    container.imgBtnArchive.Source = new BitmapImage(new Uri("/Images/archive_trans_white.png", UriKind.Relative));
+                    container.imgBtnTax.Source = new BitmapImage(new Uri("/Images/tax_white.png", UriKind.Relative));
 
                 }
                 else
                 {
-                    //setting
-                    Uri uri2 = new Uri("/Images/settingsIconBlack.png", UriKind.Relative);
-                    container.imgBtnSetting.Source = new BitmapImage(uri2);
-                    //OJRAT
-                    Uri uri3 = new Uri("/Images/ojrat_trans_black.png", UriKind.Relative);
-                    container.imgBtnOjrat.Source = new BitmapImage(uri3);
-                    //archive
-                    Uri uri4 = new Uri("/Images/archive_trans_black.png", UriKind.Relative);
-                    container.imgBtnArchive.Source = new BitmapImage(uri4);
-                    //tax
-                    Uri uri5 = new Uri("/Images/tax_icon_black.png", UriKind.Relative);
-                    container.imgBtnTax.Source = new BitmapImage(uri5);
+                    container.imgBtnSetting.Source = new BitmapImage(new Uri("/Images/settingsIconBlack.png", UriKind.Relative));
+                    container.imgBtnOjrat.Source = new BitmapImage(new Uri("/Images/ojrat_trans_black.png", UriKind.Relative));
+                    container.imgBtnArchive.Source = new BitmapImage(new Uri("/Images/archive_trans_black.png", UriKind.Relative));
+                    container.imgBtnTax.Source = new BitmapImage(new Uri("/Images/tax_icon_black.png", UriKind.Relative));
                 }
 
             }

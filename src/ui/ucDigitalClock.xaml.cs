@@ -57,7 +57,7 @@ namespace WpfApp1.ui
                 if(now.Second < 10){
                     s = "0" + now.Second;
                 }
-                lbDigitalClock.Content = (h + " : " + m + " : " + s).ToString();
+                lbDigitalClock.Content = h + " : " + m + " : " + s;
             }
             catch (Exception r)
             {

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows.Media.Imaging;
 using System.IO;
 using System.Windows.Threading;
-using System.Diagnostics;
 
 namespace WpfApp1.ui
 {
@@ -38,8 +37,7 @@ namespace WpfApp1.ui
                 // stays blank and never ticks.
                 if (Images.Count != 0)
                 {
-                    var initImg = Images[counterImage];
-                    imageAds.Source = initImg;
+                    imageAds.Source = Images[counterImage];
                     timerImageChange.Start();
                 }
             }
@@ -77,7 +75,6 @@ namespace WpfApp1.ui
         {
             try
             {
-                Stopwatch stopWatch = Stopwatch.StartNew();
                 AllPath allpath = new AllPath();
                 allpath.createImageFolder();
                 string serverImagePath = allpath.createServerSlideshowImage();
@@ -97,27 +94,20 @@ namespace WpfApp1.ui
                 {
                     for(int k = 0; k < filesServer.Count(); k++)
                     {
-
-                        var abc = CreateImageSource(filesServer[k], true);
-                        Images.Add(abc);
+                        Images.Add(CreateImageSource(filesServer[k], true));
                     }
                     for (int k = 0; k < filesUser.Count(); k++)
                     {
-
-                        var abcd = CreateImageSource(filesUser[k], true);
-                        Images.Add(abcd);
+                        Images.Add(CreateImageSource(filesUser[k], true));
                     }
                 }
                 else
                 {
                     for(int k = 0; k < defaultImage.Length; k++)
                     {
-                        var s = CreateImageSource(defaultImage[k], true);
-                        Images.Add(s);
+                        Images.Add(CreateImageSource(defaultImage[k], true));
                     }
                 }
-                
-                stopWatch.Stop();
             }
             catch(Exception ex)
             {
@@ -132,9 +122,7 @@ namespace WpfApp1.ui
             {
                 BitmapImage source = new BitmapImage();
                 source.BeginInit();
-                
-                string FileStringFormat = file;
-                source.UriSource = new Uri(FileStringFormat, UriKind.RelativeOrAbsolute);
+                source.UriSource = new Uri(file, UriKind.RelativeOrAbsolute);
                 // OnLoad decodes the whole file at EndInit and releases it, so folder files are
                 // not held open and can be replaced before Refresh. Freeze makes the image
                 // immutable and usable from any thread.
@@ -155,8 +143,7 @@ namespace WpfApp1.ui
         {
             try
             {
-                var bi = Images[counter];
-                imageAds.Source = bi;
+                imageAds.Source = Images[counter];
             }
             catch(Exception ex)
             {
@@ -181,8 +168,7 @@ namespace WpfApp1.ui
                 LoadImageFolder();
                 if (Images.Count > 0)
                 {
-                    var initImg = Images[counterImage];
-                    imageAds.Source = initImg;
+                    imageAds.Source = Images[counterImage];
                     timerImageChange.Start();
                 }
                 else
