@@ -764,7 +764,7 @@ namespace WpfApp1
                 if (allStr.Length > 2)
                 {
                     SlideshowObject n = new SlideshowObject();
-                    List<SlideshowObject> lNews = new List<SlideshowObject>();
+                    List<SlideshowObject> lSlides = new List<SlideshowObject>();
 
                     for (int i = 1; i < allStr.Length; i++)
                     {
@@ -794,8 +794,8 @@ namespace WpfApp1
                             }
                         }
                     }
-                    lNews.Add(n);
-                    DbManager.slideshowTbl.InsertToSlideshow(lNews);
+                    lSlides.Add(n);
+                    DbManager.slideshowTbl.InsertToSlideshow(lSlides);
 
                     AllPath gOBJ = new AllPath();
                     String path = gOBJ.createServerSlideshowImage() + "\\" + n.nameImg;
