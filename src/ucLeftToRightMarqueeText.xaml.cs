@@ -93,9 +93,6 @@ namespace WpfApp1
         {
             try
             {
-
-
-
                 // Canvas.Right goes from the canvas width to minus the text width. The text starts
                 // just past the left edge and ends just past the right edge.
                 doubleAnimation.From = canMain.ActualWidth;
