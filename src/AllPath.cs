@@ -68,19 +68,26 @@ namespace WpfApp1
         {
             try
             {
-                string fp = createImageFolder() + @"\";
-                int leng = Directory.GetFiles(fp, "*", SearchOption.TopDirectoryOnly).Length;
-                // The next name is the file count plus one, counting files of any extension: three
-                // files give 4.png. A name already taken moves on to the next free number.
-                while (File.Exists(fp + (leng + 1).ToString() + ".png"))
-                    leng++;
-                path = fp + (leng + 1).ToString() + ".png";
+                path = nextFreeImageName(createImageFolder() + @"\");
             }
             catch (Exception ex)
             {
                 ErrorHandling.WriteError2File(ex.TargetSite.ReflectedType.FullName + "## 4 " + ex.Message.ToString() + " Class :" + this.GetType().Name);
             }
             return path;
+        }
+
+        /// <summary>
+        /// The next name in folder, which ends with a separator, is the file count plus one,
+        /// counting files of any extension: three files give 4.png. A name already taken moves on
+        /// to the next free number.
+        /// </summary>
+        private string nextFreeImageName(string folder)
+        {
+            int leng = Directory.GetFiles(folder, "*", SearchOption.TopDirectoryOnly).Length;
+            while (File.Exists(folder + (leng + 1).ToString() + ".png"))
+                leng++;
+            return folder + (leng + 1).ToString() + ".png";
         }
 
         public string getPathDirectoryServerSlideShowImage()
@@ -113,11 +120,7 @@ namespace WpfApp1
         {
             try
             {
-                string fp = getPathDirectoryUserSlideShowImage();
-                int leng = Directory.GetFiles(fp, "*", SearchOption.TopDirectoryOnly).Length;
-                while (File.Exists(fp + (leng + 1).ToString() + ".png"))
-                    leng++;
-                path = fp + (leng + 1).ToString() + ".png";
+                path = nextFreeImageName(getPathDirectoryUserSlideShowImage());
             }
             catch (Exception ex)
             {
