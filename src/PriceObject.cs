@@ -253,7 +253,7 @@ namespace WpfApp1
 
                     string key = key_value[0];
 
-                    if (key.Equals("K") || key.Equals("k") || key.Equals("T") || key.Equals("t") || key.Equals("A") || key.Equals("Pure"))
+                    if (isSettingKey(key))
                     {
                         DbManager.settingTable.Insert(key, key_value[1]);
                     }
@@ -273,7 +273,7 @@ namespace WpfApp1
 
                     string key = key_value[0];
 
-                    if (!key.Equals("K") && !key.Equals("k") && !key.Equals("T") && !key.Equals("t") && !key.Equals("A") && !key.Equals("Pure"))
+                    if (!isSettingKey(key))
                     {
                         if (!key_value[1].Contains('_') && key_value[1].Contains('V'))
                             DbManager.threePriceTableObj.InsertToThreePriceVValue(key, key_value[1]);
@@ -287,7 +287,7 @@ namespace WpfApp1
                     string key = key_value[0];
 
                     // Like the first two passes, this one leaves out the setting keys.
-                    if (key_value[1].Contains('_') && !key.Equals("K") && !key.Equals("k") && !key.Equals("T") && !key.Equals("t") && !key.Equals("A") && !key.Equals("Pure"))
+                    if (key_value[1].Contains('_') && !isSettingKey(key))
                     {
                         // "a_b_c" gives three inserts under one key. Split keeps empty pieces, so
                         // "a__b" also inserts an empty string.
@@ -332,6 +332,13 @@ namespace WpfApp1
             catch (Exception x) { WpfApp1.ui.ErrorHandling.WriteError2File(x.TargetSite.ReflectedType.FullName + "##" + x.Message.ToString() + " Class :" + this.GetType().Name); }
         }
 
+        /// <summary>
+        /// The keys of a price message that go to the settings table rather than the price table.
+        /// </summary>
+        private static bool isSettingKey(string key)
+        {
+            return key.Equals("K") || key.Equals("k") || key.Equals("T") || key.Equals("t") || key.Equals("A") || key.Equals("Pure");
+        }
 
         /// <summary>
         /// These setters store strings as given. PriceTable.getLastPrice uses them to restore
